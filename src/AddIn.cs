@@ -83,11 +83,33 @@ namespace OBDEDEX.OBJExport
             invokedcommand.IsEnabled = true;
         }
 
+        public void Register_Executing(object sender, EventArgs e)
+        {
+            TextBox key = new TextBox();
+            Button register = new Button { Text = "Register", Top = 30, DialogResult = DialogResult.OK };
+            Form form = new Form { Text = "Register OBJ Export for SpaceClaim", Controls = { key, register } };
+
+            using(form)
+                if(form.ShowDialog() != DialogResult.OK)
+                    return;
+
+            if(key.Text.Length == 0)
+                MessageBox.Show("Please enter your registration key.");
+            else
+                MessageBox.Show(Licence.Register(key.Text) ? "Thank you for registering." : "The registration key is not valid.");
+        }
+
        public void About_Updating(object sender, EventArgs e)
         {
             // This event is raised to see if the command is enabled or disabled
             Command invokedcommand = (Command)sender;
             invokedcommand.IsEnabled = true;
+        }
+
+        public void About_Executing(object sender, EventArgs e)
+        {
+            MessageBox.Show("OBJ Export for SpaceClaim" + Environment.NewLine + "Version " +
+                Assembly.GetExecutingAssembly().GetName().Version, "About OBJ Export for SpaceClaim");
         }
 
         private void InitializeExport()

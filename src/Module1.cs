@@ -1,15 +1,58 @@
 using SpaceClaim.Api.V4;
+using System;
+using System.IO;
+using NativeInterop;
 using System.Runtime.InteropServices;
 using Microsoft.VisualC;
 using SpaceClaim.Api.V4.Geometry;
 using SpaceClaim.Api.V4.Modeler;
 using SpaceClaim.Api.V4.Tessellation;
 using SpaceClaim.Api.V4.Tessellation.Collections;
-using SpaceClaim.Api.V4.Tessellation.Descriptors.Clipping;
 using SpaceClaim.Api.V4.Extensibility;
-using SpaceClaim.Api.V4.SpaceControl;
 using System.Windows.Forms;
 using System.Drawing;
+
+internal static unsafe class Module1
+{
+ public static void aci()
+ {
+  using (SaveFileDialog dialog = new SaveFileDialog { Filter = "Wavefront OBJ files (*.obj)|*.obj" })
+   if (dialog.ShowDialog() == DialogResult.OK)
+    aci(Window.ActiveWindow, dialog.FileName);
+ }
+
+ public static void aci(Window window, string fileName)
+ {
+  int count = 0; // OBJ numbers vertices from 1 across the whole file
+  using (StreamWriter writer = new StreamWriter(fileName))
+   foreach (Body body in window.Bodies)
+   {
+    writer.WriteLine("g " + body.Name);
+    foreach (Facet facet in body.GetTessellation())
+    {
+     foreach (var vertex in facet.Vertices)
+      writer.WriteLine(FormattableString.Invariant($"v {vertex.X} {vertex.Y} {vertex.Z}"));
+     count += 3;
+     writer.WriteLine($"f {count - 2} {count - 1} {count}");
+    }
+   }
+ }
+
+ public static void acj()
+ {
+  Help.ShowHelp(null, Path.Combine(Path.GetDirectoryName(typeof(Module1).Assembly.Location), "OBJExport.htm"));
+ }
+
+ public static void aeh(NativeBuffer* target, NativeBuffer* source)
+ {
+  *target = *source;
+ }
+
+ public static void aei(NativeBuffer* target)
+ {
+  *target = default(NativeBuffer);
+ }
+}
 
 namespace NativeInterop
 {
