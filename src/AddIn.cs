@@ -56,7 +56,7 @@ namespace OBDEDEX.OBJExport
         {
             // This event is raised to see if the command is enabled or disabled
             Command invokedcommand = (Command)sender;
-            invokedcommand.IsEnabled = true;
+            invokedcommand.IsEnabled = Window.ActiveWindow != null;
         }
         
         public void Export_Executing(object sender, EventArgs e)

@@ -74,7 +74,6 @@ namespace SpaceClaim.Api.V4
 
  static class Program
  {
-  // SpaceClaim.exe <add-in> [name=x,y,z,... | command]...
   [STAThread]
   static void Main(string[] args)
   {

@@ -31,6 +31,9 @@ public class AddInTests
   string file = Path.GetTempFileName();
   Module1.aci(window, file);
   Assert.Equal("g A|v 0 0 0|v 1 0 0|v 0 1 0|f 1 2 3|v 0 0 1|v 1 0 0|v 0 1 0|f 4 5 6|g B|v 0.5 0 0|v 1 0 0|v 0 1 0|f 7 8 9", string.Join("|", File.ReadAllLines(file)));
+  new AddIn().Initialize();
+  Window.ActiveWindow = null;
+  Assert.Empty(Run("OBJExport.Export"));
  }
 
  [Fact]
@@ -41,7 +44,7 @@ public class AddInTests
   Assert.Equal("About OBJ Export for SpaceClaim: OBJ Export for SpaceClaim\nVersion 1.0.0.0|", Run("OBJExport.About"));
  }
 
- // Answers each dialog with a key and OK; returns their captions and message box texts.
+ // Answers each dialog with a key and OK; returns what they show.
  static string Run(string command)
  {
   string seen = "";
