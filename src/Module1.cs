@@ -3,14 +3,9 @@ using System;
 using System.IO;
 using NativeInterop;
 using System.Runtime.InteropServices;
-using Microsoft.VisualC;
-using SpaceClaim.Api.V4.Geometry;
 using SpaceClaim.Api.V4.Modeler;
 using SpaceClaim.Api.V4.Tessellation;
-using SpaceClaim.Api.V4.Tessellation.Collections;
-using SpaceClaim.Api.V4.Extensibility;
 using System.Windows.Forms;
-using System.Drawing;
 
 internal static unsafe class Module1
 {
