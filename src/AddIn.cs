@@ -61,7 +61,7 @@ namespace OBDEDEX.OBJExport
         
         public void Export_Executing(object sender, EventArgs e)
         {
-            	Module1.aci();
+            	Module1.Export();
         }
 
         public void Help_Updating(object sender, EventArgs e)
@@ -73,7 +73,7 @@ namespace OBDEDEX.OBJExport
 
         public void Help_Executing(object sender, EventArgs e)
         {
-        	Module1.acj();
+        	Module1.ShowHelp();
         }
         
         public void Register_Updating(object sender, EventArgs e)

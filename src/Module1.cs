@@ -9,14 +9,14 @@ using System.Windows.Forms;
 
 internal static unsafe class Module1
 {
- public static void aci()
+ public static void Export()
  {
   using (SaveFileDialog dialog = new SaveFileDialog { Filter = "Wavefront OBJ files (*.obj)|*.obj" })
    if (dialog.ShowDialog() == DialogResult.OK)
-    aci(Window.ActiveWindow, dialog.FileName);
+    Export(Window.ActiveWindow, dialog.FileName);
  }
 
- public static void aci(Window window, string fileName)
+ public static void Export(Window window, string fileName)
  {
   int count = 0; // OBJ numbers vertices from 1 across the whole file
   using (StreamWriter writer = new StreamWriter(fileName))
@@ -33,17 +33,17 @@ internal static unsafe class Module1
    }
  }
 
- public static void acj()
+ public static void ShowHelp()
  {
   Help.ShowHelp(null, Path.Combine(Path.GetDirectoryName(typeof(Module1).Assembly.Location), "OBJExport.htm"));
  }
 
- public static void aeh(NativeBuffer* target, NativeBuffer* source)
+ public static void CopyBuffer(NativeBuffer* target, NativeBuffer* source)
  {
   *target = *source;
  }
 
- public static void aei(NativeBuffer* target)
+ public static void ClearBuffer(NativeBuffer* target)
  {
   *target = default(NativeBuffer);
  }
@@ -56,12 +56,12 @@ namespace NativeInterop
  {
   public static void CopyFrom(NativeBuffer* target, NativeBuffer* source)
   {
-   Module1.aeh(target, source);
+   Module1.CopyBuffer(target, source);
   }
 
   public static void Release(NativeBuffer* target)
   {
-   Module1.aei(target);
+   Module1.ClearBuffer(target);
   }
  }
 }

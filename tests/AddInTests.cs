@@ -29,7 +29,7 @@ public class AddInTests
   window.Bodies.Add(new Body("A", new double[] { 0, 0, 0, 1, 0, 0, 0, 1, 0, 0, 0, 1, 1, 0, 0, 0, 1, 0 }));
   window.Bodies.Add(new Body("B", new double[] { 0.5, 0, 0, 1, 0, 0, 0, 1, 0 }));
   string file = Path.GetTempFileName();
-  Module1.aci(window, file);
+  Module1.Export(window, file);
   Assert.Equal("g A|v 0 0 0|v 1 0 0|v 0 1 0|f 1 2 3|v 0 0 1|v 1 0 0|v 0 1 0|f 4 5 6|g B|v 0.5 0 0|v 1 0 0|v 0 1 0|f 7 8 9", string.Join("|", File.ReadAllLines(file)));
   new AddIn().Initialize();
   Window.ActiveWindow = null;
